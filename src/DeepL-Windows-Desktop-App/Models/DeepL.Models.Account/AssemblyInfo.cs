@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("DeepL.Models.Account.Tests")]
+[assembly: InternalsVisibleTo("DynamicProxyGenAssembly2")]
+
+namespace DeepL.Models.Account
+{
+    internal class AssemblyInfo
+    {
+
+    }
+}
