@@ -269,6 +269,7 @@ namespace DeepL.Models.Account
         private void PersistUser(IUser user)
         {
             userConfigurationHandling.User = user;
+            observeUserChanges.OnNext(user);
             NotifyToken(user);
         }
 

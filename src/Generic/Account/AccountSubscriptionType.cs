@@ -1,0 +1,7 @@
+namespace DeepL.Models
+{
+    public enum AccountSubscriptionType
+    {
+
+    }
+}

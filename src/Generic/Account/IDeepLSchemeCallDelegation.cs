@@ -1,0 +1,7 @@
+namespace DeepL.Models.Account
+{
+    public interface IDeepLSchemeCallDelegation
+    {
+        void Delegate(IDeepLSchemeUrlBase deepLSchemeUrlBase);
+    }
+}

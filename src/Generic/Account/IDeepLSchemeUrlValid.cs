@@ -1,0 +1,7 @@
+namespace DeepL.Models.Account
+{
+    public interface IDeepLSchemeUrlValid : IDeepLSchemeUrlBase
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DeepL.Models.Account
+{
+    public interface IObserveDisplayLoginRequest
+    {
+        IObservable<DisplayLoginRequest> ObserveDisplayLoginViewRequest { get; }
+    }
+}

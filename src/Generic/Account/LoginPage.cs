@@ -1,0 +1,8 @@
+namespace DeepL.Models.Account
+{
+    public enum LoginPage
+    {
+        UsernamePassword,
+        Sso
+    }
+}

@@ -1,0 +1,7 @@
+namespace DeepL.Models.Account
+{
+    public class UserNone : UserBase
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace DeepL.Utilities.Logging
+{
+    public enum Severity
+    {
+        Error
+    }
+}

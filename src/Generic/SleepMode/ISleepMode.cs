@@ -1,0 +1,10 @@
+using System;
+using System.Reactive;
+
+namespace DeepL.Models.SleepMode
+{
+    public interface ISleepMode
+    {
+        IObservable<Unit> ObserveWakeUp { get; }
+    }
+}
