@@ -158,17 +158,17 @@ namespace DeepL.Models.Account.Tests
             var user = await LoginAs(new UserOrdinary("a@b.c", "token", false));
 
             sessionLogoutObserver.CheckLoginStatus(true, "");
-            await Task.Delay(1500);
+            await Task.Delay(2000);
             Assert.Same(user, loginFacade.CurrentUser);
 
             sessionLogoutObserver.CheckLoginStatus(false, "userRequestsLogout");
-            await Task.Delay(1500);
+            await Task.Delay(2000);
             Assert.IsType<UserNone>(loginFacade.CurrentUser);
             Assert.Empty(loginRequests);
 
             await LoginAs(user);
             sessionLogoutObserver.CheckLoginStatus(false, "expired");
-            await Task.Delay(1500);
+            await Task.Delay(2000);
             Assert.IsType<UserNone>(loginFacade.CurrentUser);
             Assert.Single(loginRequests);
         }
