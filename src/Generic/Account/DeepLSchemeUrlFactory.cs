@@ -44,11 +44,11 @@ namespace DeepL.Models.Account
                 logger.Info($"[DeepLSchemeUrlFactory] Message is not a valid DeepL application scheme URL.");
                 return deepLSchemeUrlInvalidFactory();
             }
-            var parts2 = parts[1].Split('=');
-            if (parts2.Length == 2 && parts2[0] == codePartName && string.IsNullOrWhiteSpace(parts2[1]).Not())
+            var queryParts = parts[1].Split('=');
+            if (queryParts.Length == 2 && queryParts[0] == codePartName && string.IsNullOrWhiteSpace(queryParts[1]).Not())
             {
                 logger.Info($"[DeepLSchemeUrlFactory] Message is a valid DeepL application scheme PCKE code.");
-                return deepLSchemePckeCodeFactory(parts2[1]);
+                return deepLSchemePckeCodeFactory(queryParts[1]);
             }
             logger.Info($"[DeepLSchemeUrlFactory] Message is not a valid DeepL application scheme PCKE code.");
             return deepLSchemeUrlInvalidFactory();
