@@ -19,8 +19,8 @@ namespace DeepL.Models.Account
         {
             (null, null) => string.Empty,
             (null, var backendErrorCode) => backendErrorCode,
-            (var sSOErrorCodes, null) => sSOErrorCodes,
-            (var sSOErrorCodes, var backendErrorCode) => sSOErrorCodes + "&" + backendErrorCode
+            (var ssoErrorCodeText, null) => ssoErrorCodeText,
+            (var ssoErrorCodeText, var backendErrorCode) => ssoErrorCodeText + "&" + backendErrorCode
         };
 
         public SsoException(SsoErrorCodes errorCode, string? backendErrorCode, DeepL.Utilities.Logging.Severity logSeverity)
